@@ -1,0 +1,4 @@
+public interface ILensFlareAdjust
+{
+	void AdjustBrightness();
+}
