@@ -46,6 +46,20 @@ public class LightSwitcherTests : SceneTest
 		aSwitcher.gameObject.SendMessage("OnTriggerEnter", aVehicle.GetComponent<Collider>());
 	}
 
+	private void EnterAll(LightSwitcher aSwitcher)
+	{
+		Enter(aSwitcher, mAI);
+		Enter(aSwitcher, mOpponent);
+		Enter(aSwitcher, mPlayerCar);
+	}
+
+	private void AssertLamps(bool aOn)
+	{
+		Assert.Equal(aOn, mAI.LampState());
+		Assert.Equal(aOn, mOpponent.Lamps.activeSelf);
+		Assert.Equal(aOn, mPlayerCar.Lamps.activeSelf);
+	}
+
 	private static LightSwitcher Switcher(bool aSwitchOn, bool aReduce, bool aResume)
 	{
 		LightSwitcher switcher = new GameObject("LightSwitcher").AddComponent<LightSwitcher>();
@@ -65,22 +79,11 @@ public class LightSwitcherTests : SceneTest
 	{
 		Race(GameScenario.ETimeOfDayType.eMORNING);
 		Assert.Equal(0, ActiveLighting());
-		LightSwitcher entry = Switcher(true, true, false);
-		Enter(entry, mAI);
-		Enter(entry, mOpponent);
-		Enter(entry, mPlayerCar);
-		Assert.True(mAI.LampState());
-		Assert.True(mOpponent.Lamps.activeSelf);
-		Assert.True(mPlayerCar.Lamps.activeSelf);
+		EnterAll(Switcher(true, true, false));
+		AssertLamps(true);
 		Assert.Equal(2, ActiveLighting());
-
-		LightSwitcher exit = Switcher(false, false, true);
-		Enter(exit, mAI);
-		Enter(exit, mOpponent);
-		Enter(exit, mPlayerCar);
-		Assert.False(mAI.LampState());
-		Assert.False(mOpponent.Lamps.activeSelf);
-		Assert.False(mPlayerCar.Lamps.activeSelf);
+		EnterAll(Switcher(false, false, true));
+		AssertLamps(false);
 		Assert.Equal(0, ActiveLighting());
 	}
 
@@ -89,13 +92,8 @@ public class LightSwitcherTests : SceneTest
 	{
 		Race(GameScenario.ETimeOfDayType.eEVENING);
 		Assert.Equal(1, ActiveLighting());
-		LightSwitcher entry = Switcher(true, true, false);
-		Enter(entry, mAI);
-		Enter(entry, mOpponent);
-		Enter(entry, mPlayerCar);
-		Assert.False(mAI.LampState());
-		Assert.False(mOpponent.Lamps.activeSelf);
-		Assert.False(mPlayerCar.Lamps.activeSelf);
+		EnterAll(Switcher(true, true, false));
+		AssertLamps(false);
 		Assert.Equal(3, ActiveLighting());
 	}
 
