@@ -63,40 +63,30 @@ public static class Program
 		string line;
 		while (!Ended() && (line = Console.ReadLine()) != null)
 		{
-			switch (line.Trim())
+			string action = line.Trim();
+			// The message box covers the dialog while it is open.
+			bool dialogTakes = dialog.IsOpen() && !box.IsOpen();
+			switch (action)
 			{
+				case "accept" when dialogTakes:
+					dialog.OnAcceptButtonClicked();
+					break;
+				case "policy" when dialogTakes:
+					dialog.OnReadPolicyButtonClicked();
+					break;
 				case "accept":
 				case "policy":
-					if (dialog.IsOpen() && !box.IsOpen())
-					{
-						if (line.Trim() == "accept")
-						{
-							dialog.OnAcceptButtonClicked();
-						}
-						else
-						{
-							dialog.OnReadPolicyButtonClicked();
-						}
-					}
-					else
-					{
-						Console.WriteLine("The privacy dialog is not there to take '" + line.Trim() + "'.");
-					}
+					Console.WriteLine("The privacy dialog is not there to take '" + action + "'.");
+					break;
+				case "yes" when box.IsOpen():
+					box.OnYesButtonClicked();
+					break;
+				case "no" when box.IsOpen():
+					box.OnCloseButtonClicked();
 					break;
 				case "yes":
 				case "no":
-					if (!box.IsOpen())
-					{
-						Console.WriteLine("No message box is open.");
-					}
-					else if (line.Trim() == "yes")
-					{
-						box.OnYesButtonClicked();
-					}
-					else
-					{
-						box.OnCloseButtonClicked();
-					}
+					Console.WriteLine("No message box is open.");
 					break;
 				case "escape":
 					Player.PressKey(KeyCode.Escape);

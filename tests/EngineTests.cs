@@ -52,7 +52,7 @@ public class EngineTests : SceneTest
 		for (int i = 0; i < 60; i++)
 		{
 			Step(engine, 0f);
-			peak = Mathf.Clamp(engine.RPM, peak, float.MaxValue);
+			peak = System.Math.Max(peak, engine.RPM);
 			cutFrames = engine.GetMotorInput() == 0f ? cutFrames + 1 : 0;
 			longestCut = System.Math.Max(longestCut, cutFrames);
 		}

@@ -121,7 +121,7 @@ namespace UnityEngine
 
 		private static bool IsLive(MonoBehaviour behaviour)
 		{
-			return behaviour.enabled && behaviour.gameObject.activeSelf && GameObject.sScene.Contains(behaviour.gameObject);
+			return behaviour.enabled && behaviour.gameObject.activeSelf;
 		}
 	}
 }
