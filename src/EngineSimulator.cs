@@ -444,13 +444,16 @@ public class EngineSimulator : MonoBehaviour
 		{
 			// Availability events fire only on transitions to or from empty, tested before the new
 			// level is stored and clamped to 0..100.
+			// The stored old level follows, so the next Simulate doesn't report it again.
 			if (aLevel == 0f)
 			{
 				this.OnNitroAvailableEvent(false);
+				mOldNitroLevel = 0f;
 			}
 			else if (mNitroLevel == 0f)
 			{
 				this.OnNitroAvailableEvent(true);
+				mOldNitroLevel = aLevel;
 			}
 		}
 		mNitroLevel = aLevel;
@@ -685,8 +688,8 @@ public class EngineSimulator : MonoBehaviour
 		{
 			int num = EngineTorqueCurve.Length;
 			// RPM beyond the last curve point uses the last torque value without extrapolation;
-			// negative RPM would index below zero.
-			int num2 = Mathf.FloorToInt(rpm / 500f);
+			// negative RPM uses the first.
+			int num2 = Mathf.FloorToInt(Mathf.Max(rpm, 0f) / 500f);
 			float num3 = EngineTorqueCurve[num - 1];
 			if (num2 < EngineTorqueCurve.Length - 1)
 			{
@@ -696,7 +699,7 @@ public class EngineSimulator : MonoBehaviour
 			return num3 * TorqueCoefficient;
 		}
 		int num5 = EngineTorqueCurve.Length;
-		int num6 = Mathf.FloorToInt(rpm / 1000f);
+		int num6 = Mathf.FloorToInt(Mathf.Max(rpm, 0f) / 1000f);
 		float num7 = EngineTorqueCurve[num5 - 1];
 		if (num6 < EngineTorqueCurve.Length - 1)
 		{
@@ -720,10 +723,10 @@ public class EngineSimulator : MonoBehaviour
 		{
 			return;
 		}
-		// Near the limiter the next gear is taken unconditionally.
+		// Near the limiter the next gear is taken unconditionally, except from reverse.
 		if (mCurrentEngineRPM > MaxEngineRPM - 50f)
 		{
-			if (mCurrentGear < GearRatio.Length - 1)
+			if (mCurrentGear > 0 && mCurrentGear < GearRatio.Length - 1)
 			{
 				SetGear(mCurrentGear + 1);
 			}

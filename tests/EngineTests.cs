@@ -112,6 +112,14 @@ public class EngineTests : SceneTest
 		Step(engine, 600f, 40);
 		Assert.True(engine.GetCurrentGear() > 2);
 		Assert.StartsWith("S", engine.GetGearStr());
+
+		// Rolling back in a forward gear, then reversing fast up to the limiter, keeps the gear.
+		int gear = engine.GetCurrentGear();
+		Step(engine, -20f, 40);
+		Assert.Equal(gear, engine.GetCurrentGear());
+		engine.SetGear(0);
+		Step(engine, -600f, 40);
+		Assert.Equal("R", engine.GetGearStr());
 	}
 
 	[Fact]
@@ -161,7 +169,7 @@ public class EngineTests : SceneTest
 		engine.UseNitro(true);
 		Step(engine, 0f, 10);
 		Assert.False(engine.UsingNitro && engine.GetNitroLevel() > 0f);
-		Assert.Equal(new[] { true, false }, available);
+		Assert.Equal(new[] { false }, available);
 	}
 
 	[Theory]

@@ -121,6 +121,11 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
+		public static float Max(float a, float b)
+		{
+			return Math.Max(a, b);
+		}
+
 		public static int FloorToInt(float f)
 		{
 			return (int)Math.Floor(f);
