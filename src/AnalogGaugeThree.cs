@@ -96,9 +96,7 @@ public class AnalogGaugeThree : MonoBehaviour
 				needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, num2, 0f));
 				return;
 			}
-			// Lowest section assumes minValue is zero, since it adds mValue directly instead of
-			// mValue - minValue.
-			float num3 = minAngle + mValue * mAngleToSpeedRatio;
+			float num3 = minAngle + (mValue - minValue) * mAngleToSpeedRatio;
 			needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, num3, 0f));
 		}
 	}
@@ -120,9 +118,8 @@ public class AnalogGaugeThree : MonoBehaviour
 		mSpeedDiff2 = midValue2 - midValue1;
 		mSpeedDiff3 = maxValue - midValue2;
 		mRandomCoefficient = mSpeedDiff * 0.015f;
-		// With defaults, ratios are 45/50 = 0.9, 20/30 ≈ 0.67 and 100/25 = 4 degrees per unit; the
-		// third section's divisor is not checked here.
-		if (mAngleDiff != 0f && mSpeedDiff != 0f && mAngleDiff2 != 0f && mSpeedDiff2 != 0f)
+		// With defaults, ratios are 45/50 = 0.9, 20/30 ≈ 0.67 and 100/25 = 4 degrees per unit.
+		if (mAngleDiff != 0f && mSpeedDiff != 0f && mAngleDiff2 != 0f && mSpeedDiff2 != 0f && mSpeedDiff3 != 0f)
 		{
 			mAngleToSpeedRatio3 = mAngleDiff3 / mSpeedDiff3;
 			mAngleToSpeedRatio2 = mAngleDiff2 / mSpeedDiff2;

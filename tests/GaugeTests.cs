@@ -5,9 +5,10 @@ public class GaugeTests : SceneTest
 {
 	private GameObject mNeedle;
 
-	private AnalogGaugeThree Gauge()
+	private AnalogGaugeThree Gauge(float aMinValue = 0f)
 	{
 		AnalogGaugeThree gauge = Inactive<AnalogGaugeThree>();
+		gauge.minValue = aMinValue;
 		mNeedle = new GameObject("Needle");
 		gauge.needle = mNeedle;
 		gauge.gameObject.SetActive(true);
@@ -36,13 +37,14 @@ public class GaugeTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(20f, 135f + 20f * 0.9f)]
-	[InlineData(60f, 180f + 10f * 20f / 30f)]
-	[InlineData(90f, 200f + 10f * 4f)]
-	[InlineData(500f, 300f)]
-	public void Value_TurnsTheNeedleThroughThreeSections_UpToTheEndStop(float aValue, float aAngle)
+	[InlineData(0f, 20f, 135f + 20f * 0.9f)]
+	[InlineData(10f, 30f, 135f + 20f * 45f / 40f)]
+	[InlineData(0f, 60f, 180f + 10f * 20f / 30f)]
+	[InlineData(0f, 90f, 200f + 10f * 4f)]
+	[InlineData(0f, 500f, 300f)]
+	public void Value_TurnsTheNeedleThroughThreeSections_UpToTheEndStop(float aMinValue, float aValue, float aAngle)
 	{
-		AnalogGaugeThree gauge = Gauge();
+		AnalogGaugeThree gauge = Gauge(aMinValue);
 		gauge.Value = aValue;
 		AssertNeedleAt(aAngle);
 	}
