@@ -33,6 +33,11 @@ public class RoadCubeMapInfo : MonoBehaviour
         Init();
     }
 
+    private void OnDestroy()
+    {
+        CubeMapsDictionary.Remove(GetComponent<Collider>());
+    }
+
     private void Init()
     {
         // A missing Cube2 keeps Cube in every case.

@@ -19,6 +19,8 @@ public class EnvironmentTests : SceneTest
 		road.gameObject.SetActive(true);
 		Player.Frame(0.02f);
 		Assert.Equal(aExpected, RoadCubeMapInfo.CubeMapsDictionary[collider].GetCube().name);
+		Object.Destroy(road.gameObject);
+		Assert.False(RoadCubeMapInfo.CubeMapsDictionary.ContainsKey(collider));
 	}
 
 	[Fact]
