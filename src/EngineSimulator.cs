@@ -101,7 +101,7 @@ public class EngineSimulator : MonoBehaviour
 
 	private float mNitriousMiddlePitchStart;
 
-	private float mVal;
+	private float mEngineRadDiffVelocity;
 
 	private float mSimulationTime;
 
@@ -157,49 +157,49 @@ public class EngineSimulator : MonoBehaviour
 
 	private void CalculateMaxPowerTorque()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		int num3 = 0;
+		float maxPower = 0f;
+		float maxTorque = 0f;
+		int maxPowerIndex = 0;
 		// Index i of the torque curve stands for i thousand RPM, or i times 500 with
 		// TorqueCurve500, so torque times index is proportional to power.
 		for (int i = 1; i < EngineTorqueCurve.Length; i++)
 		{
-			float num4 = EngineTorqueCurve[i];
-			float num5 = num4 * (float)i;
-			if (num5 > num)
+			float torque = EngineTorqueCurve[i];
+			float power = torque * i;
+			if (power > maxPower)
 			{
-				num = num5;
-				num3 = i;
+				maxPower = power;
+				maxPowerIndex = i;
 			}
-			if (num4 > num2)
+			if (torque > maxTorque)
 			{
-				num2 = num4;
+				maxTorque = torque;
 			}
 		}
-		int num6 = 1000;
+		int rpmStep = 1000;
 		if (TorqueCurve500)
 		{
-			num6 = 500;
+			rpmStep = 500;
 		}
 		// Power = torque * RPM / 7120.4785; with torque 300 peaking at index 5 on a 1000 step
 		// curve, 300*5000/7120.4785 ≈ 211.
-		mMaxStandartPower = Mathf.Round(num * (float)num6 / 7120.4785f);
-		mMaxStandartPowerRPMIndex = num3;
-		mMaxStandartTorque = Mathf.Round(num2);
+		mMaxStandartPower = Mathf.Round(maxPower * rpmStep / 7120.4785f);
+		mMaxStandartPowerRPMIndex = maxPowerIndex;
+		mMaxStandartTorque = Mathf.Round(maxTorque);
 	}
 
 	public void ApplyAdditionalPower(float aPower)
 	{
-		int num = 1000;
+		int rpmStep = 1000;
 		if (TorqueCurve500)
 		{
-			num = 500;
+			rpmStep = 500;
 		}
 		AdditionalPower = aPower;
 		CalculateMaxPowerTorque();
 		// Inverse of the power formula at the peak-power RPM: the extra torque that yields aPower
 		// there. A peak index of zero would divide by zero.
-		AdditionalTorque = AdditionalPower * 7120.4785f / (float)(mMaxStandartPowerRPMIndex * num);
+		AdditionalTorque = AdditionalPower * 7120.4785f / (mMaxStandartPowerRPMIndex * rpmStep);
 	}
 
 	public float GetPower()
@@ -278,12 +278,12 @@ public class EngineSimulator : MonoBehaviour
 		}
 		// A change is refused unless at least 0.6 s of simulation time have passed since the last
 		// automatic shift; the default 2 lets manual shifts through.
-		float num = 2f;
+		float timeSinceAutoShift = 2f;
 		if (mAutoGearChangeTime > 0f && mAutomaticTransmission)
 		{
-			num = mSimulationTime - mAutoGearChangeTime;
+			timeSinceAutoShift = mSimulationTime - mAutoGearChangeTime;
 		}
-		if (!(num > 0.6f))
+		if (!(timeSinceAutoShift > 0.6f))
 		{
 			return;
 		}
@@ -321,9 +321,9 @@ public class EngineSimulator : MonoBehaviour
 		}
 		if (!silent && !mSimulateOnly)
 		{
-			if (this.OnShiftGearEvent != null)
+			if (OnShiftGearEvent != null)
 			{
-				this.OnShiftGearEvent(mCurrentGear);
+				OnShiftGearEvent(mCurrentGear);
 			}
 			if (GearChangeSound != null)
 			{
@@ -350,12 +350,12 @@ public class EngineSimulator : MonoBehaviour
 		}
 		forceMotorInputToZero = true;
 		forceMotorInputToOne = false;
-		float num = GearChangeTime;
-		if (num < 0.1f)
+		float cutTime = GearChangeTime;
+		if (cutTime < 0.1f)
 		{
-			num = 0.1f;
+			cutTime = 0.1f;
 		}
-		new DelayedInvoke(this, num, delegate
+		new DelayedInvoke(this, cutTime, delegate
 		{
 			forceMotorInputToZero = false;
 		});
@@ -383,19 +383,19 @@ public class EngineSimulator : MonoBehaviour
 
 	public void UseNitro(bool aUse)
 	{
-		float num = mSoundEffectVolume * DRAVATROSingleManager<EnvManager>.Instance.GetSmoothSoundLevel();
+		float effectVolume = mSoundEffectVolume * DRAVATROSingleManager<EnvManager>.Instance.GetSmoothSoundLevel();
 		if (mNitroLevel > 0f && aUse)
 		{
-			if (this.OnNitroEvent != null)
+			if (OnNitroEvent != null)
 			{
-				this.OnNitroEvent(true);
+				OnNitroEvent(true);
 			}
 			mUsingNitro = true;
 			if (NitrousStartSound != null && NitrousMiddleSound != null)
 			{
 				if (!NitrousStartSound.isPlaying && !NitrousMiddleSound.isPlaying)
 				{
-					NitrousStartSound.volume = NitrousStartSoundVolume * num;
+					NitrousStartSound.volume = NitrousStartSoundVolume * effectVolume;
 					NitrousStartSound.Play();
 				}
 				// The loop sound starts only once the start sound has played 0.2 s, then fades in
@@ -404,8 +404,8 @@ public class EngineSimulator : MonoBehaviour
 				{
 					return;
 				}
-				float num2 = NitrousMiddleSoundVolume * num;
-				NitrousMiddleSound.volume = Mathf.MoveTowards(NitrousMiddleSound.volume, num2, Time.deltaTime);
+				float middleVolume = NitrousMiddleSoundVolume * effectVolume;
+				NitrousMiddleSound.volume = Mathf.MoveTowards(NitrousMiddleSound.volume, middleVolume, Time.deltaTime);
 				NitrousMiddleSound.pitch = Mathf.MoveTowards(NitrousMiddleSound.pitch, mNitriousMiddlePitchStart + 0.3f, Time.deltaTime / 16f);
 				if (!NitrousMiddleSound.isPlaying)
 				{
@@ -415,9 +415,9 @@ public class EngineSimulator : MonoBehaviour
 		}
 		else
 		{
-			if (mUsingNitro && this.OnNitroEvent != null)
+			if (mUsingNitro && OnNitroEvent != null)
 			{
-				this.OnNitroEvent(false);
+				OnNitroEvent(false);
 			}
 			mUsingNitro = false;
 			// The end sound plays only when the loop was actually playing, so releasing an unused
@@ -432,7 +432,7 @@ public class EngineSimulator : MonoBehaviour
 			NitrousMiddleSound.Stop();
 			if (!NitrousEndSound.isPlaying)
 			{
-				NitrousEndSound.volume = NitrousEndSoundVolume * num;
+				NitrousEndSound.volume = NitrousEndSoundVolume * effectVolume;
 				NitrousEndSound.Play();
 			}
 		}
@@ -440,19 +440,19 @@ public class EngineSimulator : MonoBehaviour
 
 	public void SetNitroLevel(float aLevel)
 	{
-		if (this.OnNitroAvailableEvent != null)
+		if (OnNitroAvailableEvent != null)
 		{
 			// Availability events fire only on transitions to or from empty, tested before the new
 			// level is stored and clamped to 0..100.
 			// The stored old level follows, so the next Simulate doesn't report it again.
 			if (aLevel == 0f)
 			{
-				this.OnNitroAvailableEvent(false);
+				OnNitroAvailableEvent(false);
 				mOldNitroLevel = 0f;
 			}
 			else if (mNitroLevel == 0f)
 			{
-				this.OnNitroAvailableEvent(true);
+				OnNitroAvailableEvent(true);
 				mOldNitroLevel = aLevel;
 			}
 		}
@@ -527,23 +527,23 @@ public class EngineSimulator : MonoBehaviour
 		{
 			// Engine angular acceleration is clamped to ±10 rad/s per step and smoothed over 0.2 s
 			// to keep the inertial torque term from spiking.
-			float num = rpmToRds(mCurrentEngineRPM - mPreviousEngineRPM);
-			float num2 = Mathf.Clamp(num, -10f, 10f);
-			mEngineEngineRadDiff = Mathf.SmoothDamp(mEngineEngineRadDiff, num2, ref mVal, 0.2f, float.PositiveInfinity, dt);
+			float radDiff = rpmToRds(mCurrentEngineRPM - mPreviousEngineRPM);
+			float clampedRadDiff = Mathf.Clamp(radDiff, -10f, 10f);
+			mEngineEngineRadDiff = Mathf.SmoothDamp(mEngineEngineRadDiff, clampedRadDiff, ref mEngineRadDiffVelocity, 0.2f, float.PositiveInfinity, dt);
 		}
 		mEngineProducedTorque = CalculateEngineTorque(dt);
-		float num3 = mEngineProducedTorque * GearRatio[mCurrentGear] * GetFinalRatio();
-		num3 *= EngineToWheelTorqueLoseRatio;
+		float wheelTorque = mEngineProducedTorque * GearRatio[mCurrentGear] * GetFinalRatio();
+		wheelTorque *= EngineToWheelTorqueLoseRatio;
 		if (mClutchEffect && mCurrentGear > 1)
 		{
-			num3 = 0f;
+			wheelTorque = 0f;
 		}
 		// Stored after torque is computed, because neutral RPM integrates from the previous value.
 		mPreviousEngineRPM = mCurrentEngineRPM;
 		HandleAutomaticGearMaxPowerMode();
 		HandleNitro(dt);
 		mSimulationTime += dt;
-		return num3;
+		return wheelTorque;
 	}
 
 	public bool IsEngineCutOff()
@@ -563,25 +563,24 @@ public class EngineSimulator : MonoBehaviour
 
 	private float GetEngineRPM(float dt)
 	{
-		float num = 0f;
+		float targetRpm = 0f;
 		if (mCurrentGear == 1)
 		{
 			// In neutral the engine spins freely: RPM rises by torque/inertia*dt, converted from
 			// rad/s.
-			float num2 = RdsToRpm(mEngineProducedTorque / EngineInertia * dt);
-			num = num2 + mPreviousEngineRPM;
-			mRpmForInternalUsage = num;
+			targetRpm = RdsToRpm(mEngineProducedTorque / EngineInertia * dt) + mPreviousEngineRPM;
+			mRpmForInternalUsage = targetRpm;
 		}
 		else
 		{
-			num = mGearboxRpm * GearRatio[mCurrentGear] * GetFinalRatio();
+			targetRpm = mGearboxRpm * GearRatio[mCurrentGear] * GetFinalRatio();
 			// Close to the gearbox-driven RPM the engine locks to it; a gap of 1000 or more, or an
 			// ongoing shift, blends toward it instead.
-			if (Mathf.Abs(num - mRpmForInternalUsage) < 1000f && !mClutchRpmSmooth && !mClutchEffect)
+			if (Mathf.Abs(targetRpm - mRpmForInternalUsage) < 1000f && !mClutchRpmSmooth && !mClutchEffect)
 			{
-				mRpmForInternalUsage = num;
+				mRpmForInternalUsage = targetRpm;
 				mGearChangeLerp.Reset();
-				mGearChangeLerp.From = num;
+				mGearChangeLerp.From = targetRpm;
 			}
 			else
 			{
@@ -590,7 +589,7 @@ public class EngineSimulator : MonoBehaviour
 				float time = 0.6f;
 				if (mCurrentGear > 2)
 				{
-					if (num > mRpmForInternalUsage)
+					if (targetRpm > mRpmForInternalUsage)
 					{
 						time = 0.2f;
 					}
@@ -601,20 +600,20 @@ public class EngineSimulator : MonoBehaviour
 				}
 				if (mFirstShot)
 				{
-					mRpmForInternalUsage = num;
-					mGearChangeLerp.To = num;
+					mRpmForInternalUsage = targetRpm;
+					mGearChangeLerp.To = targetRpm;
 					mGearChangeLerp.Reset();
-					mGearChangeLerp.From = num;
+					mGearChangeLerp.From = targetRpm;
 					mFirstShot = false;
 				}
 				else
 				{
-					mGearChangeLerp.To = num;
+					mGearChangeLerp.To = targetRpm;
 					mRpmForInternalUsage = mGearChangeLerp.Lerp(dt, time);
 				}
 				mClutchRpmSmooth = true;
 				// Within 50 RPM of the target the blend ends and the clutch engages again.
-				if (Mathf.Abs(num - mRpmForInternalUsage) < 50f)
+				if (Mathf.Abs(targetRpm - mRpmForInternalUsage) < 50f)
 				{
 					mClutchRpmSmooth = false;
 					if (mClutchEffect)
@@ -629,10 +628,10 @@ public class EngineSimulator : MonoBehaviour
 
 	private float CalculateEngineTorque(float dt)
 	{
-		float num = rpmToRds(mCurrentEngineRPM);
-		mEngineDampingTorque = EngineFriction * num * 0.7f + EngineFriction * 1.5f;
+		float engineRds = rpmToRds(mCurrentEngineRPM);
+		mEngineDampingTorque = EngineFriction * engineRds * 0.7f + EngineFriction * 1.5f;
 		// Near idle there is no friction loss, so the engine doesn't stall below MinEngineRPM.
-		if (mCurrentEngineRPM < MinEngineRPM + 20f && mCurrentEngineRPM > 0f - MinEngineRPM)
+		if (mCurrentEngineRPM < MinEngineRPM + 20f && mCurrentEngineRPM > -MinEngineRPM)
 		{
 			mEngineDampingTorque = 0f;
 		}
@@ -644,7 +643,7 @@ public class EngineSimulator : MonoBehaviour
 		{
 			mEngineInertialTorque = mEngineEngineRadDiff / dt * 0.5f;
 		}
-		float num2 = mInputThrottle;
+		float throttle = mInputThrottle;
 		if (forceMotorInputToZero)
 		{
 			mMotorInput = 0f;
@@ -663,7 +662,7 @@ public class EngineSimulator : MonoBehaviour
 		if (mEngineCutOff || mEngineCutOffTimer < 0.2f)
 		{
 			mEngineCutOff = false;
-			num2 = 0f;
+			throttle = 0f;
 			mEngineCutOffTimer += dt;
 			mMotorInput = 0f;
 		}
@@ -673,48 +672,43 @@ public class EngineSimulator : MonoBehaviour
 		}
 		if (mUsingNitro)
 		{
-			num2 *= NitroConstant;
+			throttle *= NitroConstant;
 		}
 		mCurrentEnginePureTorque = GetEngineTorqeAtRMP(mCurrentEngineRPM);
 		// Damping is added inside the throttle term and subtracted outside, so full throttle
 		// yields the curve torque while zero throttle gives pure engine braking.
-		float num3 = (mCurrentEnginePureTorque + mEngineDampingTorque + AdditionalTorque) * num2 - mEngineDampingTorque - mEngineInertialTorque;
-		return num3;
+		return (mCurrentEnginePureTorque + mEngineDampingTorque + AdditionalTorque) * throttle - mEngineDampingTorque - mEngineInertialTorque;
 	}
 
 	private float GetEngineTorqeAtRMP(float rpm)
 	{
 		if (TorqueCurve500)
 		{
-			int num = EngineTorqueCurve.Length;
 			// RPM beyond the last curve point uses the last torque value without extrapolation;
 			// negative RPM uses the first.
-			int num2 = Mathf.FloorToInt(Mathf.Max(rpm, 0f) / 500f);
-			float num3 = EngineTorqueCurve[num - 1];
-			if (num2 < EngineTorqueCurve.Length - 1)
+			int index500 = Mathf.FloorToInt(Mathf.Max(rpm, 0f) / 500f);
+			float torque500 = EngineTorqueCurve[EngineTorqueCurve.Length - 1];
+			if (index500 < EngineTorqueCurve.Length - 1)
 			{
-				float num4 = rpm / 500f;
-				num3 = Mathf.Lerp(EngineTorqueCurve[num2], EngineTorqueCurve[num2 + 1], num4 - (float)num2);
+				torque500 = Mathf.Lerp(EngineTorqueCurve[index500], EngineTorqueCurve[index500 + 1], rpm / 500f - index500);
 			}
-			return num3 * TorqueCoefficient;
+			return torque500 * TorqueCoefficient;
 		}
-		int num5 = EngineTorqueCurve.Length;
-		int num6 = Mathf.FloorToInt(Mathf.Max(rpm, 0f) / 1000f);
-		float num7 = EngineTorqueCurve[num5 - 1];
-		if (num6 < EngineTorqueCurve.Length - 1)
+		int index1000 = Mathf.FloorToInt(Mathf.Max(rpm, 0f) / 1000f);
+		float torque1000 = EngineTorqueCurve[EngineTorqueCurve.Length - 1];
+		if (index1000 < EngineTorqueCurve.Length - 1)
 		{
-			float num8 = rpm / 1000f;
-			num7 = Mathf.Lerp(EngineTorqueCurve[num6], EngineTorqueCurve[num6 + 1], num8 - (float)num6);
+			torque1000 = Mathf.Lerp(EngineTorqueCurve[index1000], EngineTorqueCurve[index1000 + 1], rpm / 1000f - index1000);
 		}
-		return num7 * TorqueCoefficient;
+		return torque1000 * TorqueCoefficient;
 	}
 
 	public float GetFinalRatio()
 	{
 		// Shortness 5 gives the plain ratio; each step below lengthens it by 6%, e.g. shortness 2
 		// gives 1.18 times.
-		float num = 1f + 0.06f * (float)(5 - FinalGearRatioShortness);
-		return FinalGearRatio * num;
+		float shortnessFactor = 1f + 0.06f * (5 - FinalGearRatioShortness);
+		return FinalGearRatio * shortnessFactor;
 	}
 
 	private void HandleAutomaticGearMaxPowerMode()
@@ -732,16 +726,15 @@ public class EngineSimulator : MonoBehaviour
 			}
 			return;
 		}
-		float num = mGearboxRpm * GetFinalRatio();
-		float num2 = (mCurrentEnginePureTorque + AdditionalTorque) * mCurrentEngineRPM / 7120.4785f;
+		float finalDriveRpm = mGearboxRpm * GetFinalRatio();
+		float currentPower = (mCurrentEnginePureTorque + AdditionalTorque) * mCurrentEngineRPM / 7120.4785f;
 		if (mCurrentGear < GearRatio.Length - 1)
 		{
-			int num3 = mCurrentGear + 1;
-			float num4 = GearRatio[num3];
-			float num5 = num * num4;
+			int nextGear = mCurrentGear + 1;
+			float nextGearRpm = finalDriveRpm * GearRatio[nextGear];
 			// Upshift when the next gear at current road speed gives at least the current power.
-			float num6 = (GetEngineTorqeAtRMP(num5) + AdditionalTorque) * num5 / 7120.4785f;
-			if (num6 >= num2)
+			float nextGearPower = (GetEngineTorqeAtRMP(nextGearRpm) + AdditionalTorque) * nextGearRpm / 7120.4785f;
+			if (nextGearPower >= currentPower)
 			{
 				SetGear(mCurrentGear + 1);
 				return;
@@ -751,27 +744,26 @@ public class EngineSimulator : MonoBehaviour
 		{
 			return;
 		}
-		float num7 = num2;
-		int num8 = mCurrentGear;
-		for (int num9 = mCurrentGear - 1; num9 > 1; num9--)
+		float bestPower = currentPower;
+		int bestGear = mCurrentGear;
+		for (int gear = mCurrentGear - 1; gear > 1; gear--)
 		{
-			float num10 = GearRatio[num9];
-			float num11 = num * num10;
+			float gearRpm = finalDriveRpm * GearRatio[gear];
 			// Downshift candidates must land 400 RPM under the limiter and beat the current power
 			// by over 0.5.
-			if (num11 < MaxEngineRPM - 400f)
+			if (gearRpm < MaxEngineRPM - 400f)
 			{
-				float num12 = (GetEngineTorqeAtRMP(num11) + AdditionalTorque) * num11 / 7120.4785f;
-				if (num12 > num7 + 0.5f)
+				float gearPower = (GetEngineTorqeAtRMP(gearRpm) + AdditionalTorque) * gearRpm / 7120.4785f;
+				if (gearPower > bestPower + 0.5f)
 				{
-					num7 = num12;
-					num8 = num9;
+					bestPower = gearPower;
+					bestGear = gear;
 				}
 			}
 		}
-		if (num8 < mCurrentGear)
+		if (bestGear < mCurrentGear)
 		{
-			SetGear(num8);
+			SetGear(bestGear);
 		}
 	}
 
@@ -781,42 +773,39 @@ public class EngineSimulator : MonoBehaviour
 		{
 			return;
 		}
-		float num = mGearboxRpm * GetFinalRatio();
+		float finalDriveRpm = mGearboxRpm * GetFinalRatio();
 		// Near standstill, under 10 engine-side RPM, no shift is chosen; eD mode shifts at 1/2.3
 		// of the RPM threshold.
-		if (!(num <= 10f))
+		if (!(finalDriveRpm <= 10f))
 		{
-			float num2 = MaxEngineRPM - 100f;
+			float shiftRpm = MaxEngineRPM - 100f;
 			if (mAutomaticGearMode == PlayerVehicleController.EAutomaticGearMode.eD)
 			{
-				num2 /= 2.3f;
+				shiftRpm /= 2.3f;
 			}
-			float num3 = num2 / num;
-			int num4 = 2;
-			for (int num5 = GearRatio.Length - 2; num5 > 0; num5--)
+			float maxRatio = shiftRpm / finalDriveRpm;
+			for (int gear = GearRatio.Length - 2; gear > 0; gear--)
 			{
-				float num6 = GearRatio[num5];
-				if (num5 == 1)
+				float ratio = GearRatio[gear];
+				if (gear == 1)
 				{
 					// Neutral is treated as ratio 100 so the search always settles on at least the
 					// first forward gear.
-					num6 = 100f;
+					ratio = 100f;
 				}
-				if (!(num6 <= num3))
+				if (!(ratio <= maxRatio))
 				{
-					if (num5 + 1 < mCurrentGear)
+					if (gear + 1 < mCurrentGear)
 					{
-						float num7 = num * GearRatio[num5 + 1];
-						if (num7 < num2 - 100f)
+						float nextGearRpm = finalDriveRpm * GearRatio[gear + 1];
+						if (nextGearRpm < shiftRpm - 100f)
 						{
-							num4 = num5 + 1;
-							SetGear(num4);
+							SetGear(gear + 1);
 							break;
 						}
 						continue;
 					}
-					num4 = num5 + 1;
-					SetGear(num4);
+					SetGear(gear + 1);
 					break;
 				}
 			}
@@ -830,15 +819,15 @@ public class EngineSimulator : MonoBehaviour
 			// Boost burns 10 units per second, so a full 100 lasts 10 s.
 			mNitroLevel -= 10f * dt;
 		}
-		if (this.OnNitroAvailableEvent != null)
+		if (OnNitroAvailableEvent != null)
 		{
 			if (mNitroLevel > 0f && mOldNitroLevel <= 0f)
 			{
-				this.OnNitroAvailableEvent(true);
+				OnNitroAvailableEvent(true);
 			}
 			else if (mOldNitroLevel > 0f && mNitroLevel <= 0f)
 			{
-				this.OnNitroAvailableEvent(false);
+				OnNitroAvailableEvent(false);
 			}
 		}
 		mOldNitroLevel = mNitroLevel;
