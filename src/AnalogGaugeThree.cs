@@ -62,14 +62,14 @@ public class AnalogGaugeThree : MonoBehaviour
 			{
 				// Limits how far the value may move per frame, so the needle sweeps instead of
 				// jumping; the first set after enabling skips this and snaps.
-				float num = MaxSpeed * Time.deltaTime;
+				float maxStep = MaxSpeed * Time.deltaTime;
 				if (value >= mValue)
 				{
-					value = Mathf.Clamp(value, mValue, mValue + num);
+					value = Mathf.Clamp(value, mValue, mValue + maxStep);
 				}
 				else
 				{
-					value = Mathf.Clamp(value, mValue - num, mValue);
+					value = Mathf.Clamp(value, mValue - maxStep, mValue);
 				}
 			}
 			mFirstShot = false;
@@ -86,18 +86,18 @@ public class AnalogGaugeThree : MonoBehaviour
 		{
 			if (mValue >= midValue2)
 			{
-				float num = midAngle2 + (mValue - midValue2) * mAngleToSpeedRatio3;
-				needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, num, 0f));
+				float angle3 = midAngle2 + (mValue - midValue2) * mAngleToSpeedRatio3;
+				needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, angle3, 0f));
 				return;
 			}
 			if (mValue >= midValue1 && mValue < midValue2)
 			{
-				float num2 = midAngle1 + (mValue - midValue1) * mAngleToSpeedRatio2;
-				needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, num2, 0f));
+				float angle2 = midAngle1 + (mValue - midValue1) * mAngleToSpeedRatio2;
+				needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, angle2, 0f));
 				return;
 			}
-			float num3 = minAngle + (mValue - minValue) * mAngleToSpeedRatio;
-			needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, num3, 0f));
+			float angle = minAngle + (mValue - minValue) * mAngleToSpeedRatio;
+			needle.transform.localRotation = Quaternion.Euler(new Vector3(0f, angle, 0f));
 		}
 	}
 

@@ -66,11 +66,8 @@ public class LensFlareAdjustment : MonoBehaviour, ILensFlareAdjust
         // Clamping to 3..1000 caps the multiplier at about 1.15 up close and keeps it from
         // dropping below about 0.063 far away.
         float range = Mathf.Clamp(v.magnitude, 3.0f, 1000f);
-        float distanceMultiplier;
 
         // The result falls as 2/sqrt(distance): 4 units gives 1.0, 100 gives 0.2.
-        distanceMultiplier = distanceMultiplier = (2 / Mathf.Sqrt(range));
-
-        return distanceMultiplier;
+        return 2 / Mathf.Sqrt(range);
     }
 }

@@ -144,7 +144,7 @@ public class OutputNode : MonoBehaviour
         }
         else if (mOutputPropertyType == typeof(float))
         {
-            mFloatOutputDelegate((float)data);
+            mFloatOutputDelegate(data);
         }
         else if (mOutputPropertyType == typeof(bool))
         {
