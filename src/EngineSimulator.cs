@@ -736,7 +736,7 @@ public class EngineSimulator : MonoBehaviour
 			float nextGearPower = (GetEngineTorqeAtRMP(nextGearRpm) + AdditionalTorque) * nextGearRpm / 7120.4785f;
 			if (nextGearPower >= currentPower)
 			{
-				SetGear(mCurrentGear + 1);
+				SetGear(nextGear);
 				return;
 			}
 		}
